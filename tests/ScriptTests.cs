@@ -11,7 +11,6 @@ public class ScriptTests
 	{
 		Host.objects.Clear();
 		Input.axes.Clear();
-		Input.acceleration = Vector3.zero;
 		Application.platform = RuntimePlatform.LinuxPlayer;
 	}
 
@@ -171,6 +170,7 @@ public class ScriptTests
 		Input.axes["Vertical"] = -1;
 		Frames(150);
 		Assert.Equal(0, bike.currentGear);
+		Assert.True(bike.transform.position.z < 0);
 		Near(bike.transform.position + new Vector3(0, 6.710f, 4.698f), chase.transform.position);
 		Input.axes["Vertical"] = -0.01f;
 		Frames(150);
